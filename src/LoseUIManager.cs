@@ -54,6 +54,7 @@ public class LoseUIManager : MonoBehaviour {
 
 
 	public void GameOver(int score){
+		isGameover = true;
         LosePanel.SetActive(true);
 		// 50 or more earns the small star; 100 or more earns both stars.
 		if(score >= 50){

@@ -86,11 +86,11 @@ public class BubbleGenerate : MonoBehaviour {
 		GameObject tempObject;
 		// One roll in five spawns bubbles[6], so the array needs at least seven entries.
 		if(UnityEngine.Random.Range(0,5)==4){
-		 tempObject = Instantiate(bubbles[6],tempPosition,Quaternion.identity) as GameObject;	
+		 tempObject = Instantiate(bubbles[6],tempPosition,Quaternion.identity);	
 		}else{
 			 // Integer Random.Range excludes its upper bound, so the last array entry is never
 			 // drawn here.
-			 tempObject = Instantiate(bubbles[UnityEngine.Random.Range(0,bubbles.Length-1)],tempPosition,Quaternion.identity)  as GameObject;	
+			 tempObject = Instantiate(bubbles[UnityEngine.Random.Range(0,bubbles.Length-1)],tempPosition,Quaternion.identity);	
 		}
 		tempObject.GetComponent<Blast>().Init(Speed,colno,this);
 		tempObject.transform.parent = this.transform;

@@ -31,7 +31,7 @@ public class MainBackground : MonoBehaviour {
 				// least five sprites.
 				mainbgparticle.GetComponent<SpriteRenderer>().sprite = background[UnityEngine.Random.Range(0,5)];
 				
-				GameObject tempObject  = Instantiate(mainbgparticle,new Vector3(x_pos,UnityEngine.Random.Range(-screenSize.y-objectsize.y*1.5f,-screenSize.y),-0.1f),Quaternion.identity) as GameObject;
+				Instantiate(mainbgparticle,new Vector3(x_pos,UnityEngine.Random.Range(-screenSize.y-objectsize.y*1.5f,-screenSize.y),-0.1f),Quaternion.identity);
 				yield return new WaitForSeconds(UnityEngine.Random.Range(.2f,1.1f));
 				x_pos+=objectsize.x+0.1f;
 			}

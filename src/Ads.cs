@@ -40,10 +40,8 @@ public class Ads : MonoBehaviour
 
     private void RequestBanner()
     {
-        string adUnitId = string.Empty;
         androidbannerId = "ca-app-pub-0000000000000000/0000000000";
-        adUnitId = androidbannerId;
-        bannerView = new BannerView(adUnitId, AdSize.Banner, AdPosition.Bottom);
+        bannerView = new BannerView(androidbannerId, AdSize.Banner, AdPosition.Bottom);
         // The banner is shown from Update only after this load event sets bannerLoaded.
         bannerView.OnAdLoaded += ShowBanner;
         AdRequest request = new AdRequest.Builder().Build();
